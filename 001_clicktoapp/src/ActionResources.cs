@@ -1,5 +1,6 @@
 using System.CodeDom.Compiler;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.Resources;
 
@@ -15,4 +16,25 @@ internal sealed class ActionResources
     internal ActionResources()
     {
     }
+
+    internal static ResourceManager ResourceManager
+    {
+        get
+        {
+            if (ReferenceEquals(resourceMan, null))
+                resourceMan = new ResourceManager("ActionResources", typeof(ActionResources).Assembly);
+            return resourceMan;
+        }
+    }
+
+    private static Bitmap GetBitmap(string name)
+    {
+        return (Bitmap)ResourceManager.GetObject(name, resourceCulture);
+    }
+
+    internal static Bitmap j() { return GetBitmap("pdf_16x16"); }
+    internal static Bitmap v() { return GetBitmap("pdf_32x32"); }
+    internal static Bitmap g() { return GetBitmap("pdf_48x48"); }
+    internal static Bitmap h() { return GetBitmap("pdf_64x64"); }
+    internal static Bitmap i() { return GetBitmap("pdf_80x80"); }
 }

@@ -12,4 +12,12 @@ internal static class StringTable
     private static int offset;
     private static readonly Dictionary<int, string> cache = new Dictionary<int, string>(20);
     private static byte[] key;
+
+    /// <summary>
+    /// The entry of the given id; the table is not shipped, so the id stands in as text.
+    /// </summary>
+    internal static string q(int id)
+    {
+        return id.ToString();
+    }
 }

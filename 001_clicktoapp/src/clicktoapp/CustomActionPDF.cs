@@ -95,7 +95,7 @@ namespace clicktoapp
 
                     // The true argument asks the renderer for Unicode output, and fonts are always
                     // embedded so the PDF reads the same on machines without them.
-                    PdfDocumentRenderer renderer = new PdfDocumentRenderer(true, PdfSharp.Pdf.PdfFontEmbedding.Always);
+                    PdfDocumentRenderer renderer = new PdfDocumentRenderer(true);
                     renderer.Document = document;
                     renderer.RenderDocument();
                     renderer.PdfDocument.Save(tempPdfFile);
@@ -153,7 +153,7 @@ namespace clicktoapp
 
                     doc.UseCmykColor = true;
 
-                    PdfDocumentRenderer renderer = new PdfDocumentRenderer(true, PdfSharp.Pdf.PdfFontEmbedding.Always);
+                    PdfDocumentRenderer renderer = new PdfDocumentRenderer(true);
                     renderer.Document = doc;
                     renderer.RenderDocument();
                     renderer.PdfDocument.Save(tempPdfFile);
@@ -241,7 +241,7 @@ namespace clicktoapp
 
                     doc.UseCmykColor = true;
 
-                    PdfDocumentRenderer renderer = new PdfDocumentRenderer(true, PdfSharp.Pdf.PdfFontEmbedding.Always);
+                    PdfDocumentRenderer renderer = new PdfDocumentRenderer(true);
                     renderer.Document = doc;
                     renderer.RenderDocument();
                     renderer.PdfDocument.Save(tempPdfFile);
@@ -317,7 +317,10 @@ namespace clicktoapp
 
         private void drawImage(PdfSharp.Drawing.XGraphics gfx, int number, Image gdiImage)
         {
-            PdfSharp.Drawing.XImage image = PdfSharp.Drawing.XImage.FromGdiPlusImage(gdiImage);
+            MemoryStream stream = new MemoryStream();
+            gdiImage.Save(stream, ImageFormat.Png);
+            stream.Position = 0;
+            PdfSharp.Drawing.XImage image = PdfSharp.Drawing.XImage.FromStream(stream);
 
             gfx.DrawImage(image, 10, 10);
         }
