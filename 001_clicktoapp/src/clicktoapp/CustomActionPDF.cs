@@ -14,6 +14,14 @@ namespace clicktoapp
     [Serializable, Obfuscation(Exclude=true,StripAfterObfuscation=false, ApplyToMembers=true)]
     public class CustomActionPDF:ClickAction
     {
+        static CustomActionPDF()
+        {
+            // PDFsharp finds no font outside Windows; its fallback resolver needs none, and
+            // Windows keeps its own fonts.
+            PdfSharp.Fonts.GlobalFontSettings.UseWindowsFontsUnderWindows = true;
+            PdfSharp.Fonts.GlobalFontSettings.FallbackFontResolver = new PdfSharp.Snippets.Font.FailsafeFontResolver();
+        }
+
         public CustomActionPDF()
         {
             // Name doubles as the prefix for the temporary PDF file name in Start.
