@@ -41,9 +41,10 @@ public class PdfTests
         content.Files.Add(Picture("pdftextfile.png", 50, 50));
         using (PdfDocument pdf = Start(content, out result))
         {
-            Assert.Contains("MyPage", Text(pdf));
-            Assert.Contains("http://example.org", Text(pdf));
-            Assert.Contains("Helloworld", Text(pdf));
+            string text = Text(pdf);
+            Assert.Contains("MyPage", text);
+            Assert.Contains("http://example.org", text);
+            Assert.Contains("Helloworld", text);
             Assert.Empty(pdf.GetPage(1).GetImages());
         }
     }
@@ -75,8 +76,9 @@ public class PdfTests
         {
             Assert.True(result);
             Assert.Equal(2, pdf.GetPages().Sum(p => p.GetImages().Count()));
-            Assert.Contains((string)content.Files[0], Text(pdf));
-            Assert.Contains((string)content.Files[2], Text(pdf));
+            string text = Text(pdf);
+            Assert.Contains((string)content.Files[0], text);
+            Assert.Contains((string)content.Files[2], text);
         }
     }
 
