@@ -9,14 +9,15 @@ using Xunit;
 
 public class PdfTests
 {
-    // Starts the action and opens the PDF it saved in the temp folder.
+    // Starts the action and opens the PDF it saved in the temp folder, or gives null when none was saved.
     static PdfDocument Start(ActionContent content, out bool result)
     {
         CustomActionPDF action = new CustomActionPDF();
         string[] before = Directory.GetFiles(Path.GetTempPath(), action.Name + "*");
         string msg, toCopy, website;
         result = action.Start(content, new ArrayList(), out msg, out toCopy, out website);
-        return PdfDocument.Open(Directory.GetFiles(Path.GetTempPath(), action.Name + "*").Except(before).Single());
+        string pdf = Directory.GetFiles(Path.GetTempPath(), action.Name + "*").Except(before).SingleOrDefault();
+        return pdf == null ? null : PdfDocument.Open(pdf);
     }
 
     static string Picture(string name, int width, int height)
@@ -82,15 +83,18 @@ public class PdfTests
         }
     }
 
-    [Fact]
-    public void SingleUnreadableFileFails()
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void UnreadableFilesFailWithoutAPdf(int count)
     {
         bool result;
         string path = Path.Combine(Path.GetTempPath(), "pdfunreadable.png");
         File.WriteAllText(path, "no picture");
         ActionContent content = new ActionContent();
-        content.Files.Add(path);
-        Start(content, out result).Dispose();
+        for (int i = 0; i < count; i++)
+            content.Files.Add(path);
+        Assert.Null(Start(content, out result));
         Assert.False(result);
     }
 

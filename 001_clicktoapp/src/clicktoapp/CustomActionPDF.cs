@@ -222,14 +222,15 @@ namespace clicktoapp
 
                             sec.AddParagraph();
                             filesForDelete.Add(picFile);
+                            // One readable file among many is enough for a true result.
+                            bRetVal = true;
                         }
                         catch (Exception exc)
                         {
                             Logger.LogToFile(StringTable.q(1515669193) + path, exc);
 
                             // With several files a bad one is logged and skipped. With just one,
-                            // the loop stops and its message is kept, yet the PDF below is still
-                            // rendered and opened.
+                            // the loop stops and its message is kept.
                             if (currentContent.Files.Count == 1)
                             {
                                 msg = StringTable.q(1515669048) + path;
@@ -237,11 +238,11 @@ namespace clicktoapp
                                 break;
                             }
                         }
-
-                        // Reached after every iteration that does not break, so one readable file
-                        // among many is enough for a true result.
-                        bRetVal = true;
                     }
+
+                    // Without a single readable file no PDF is made.
+                    if (!bRetVal)
+                        return false;
 
                     Paragraph par2 = sec.AddParagraph();
                     par2.Format.Alignment = ParagraphAlignment.Center;
