@@ -30,6 +30,7 @@ public class ImageFunctions
         // Source width and height are the corner differences, so x2 below x1 yields a negative
         // width.
         g.DrawImage(img, new Rectangle(0, 0, targetWidth, targetHeight), x1, y1, newWidth, newHeight, GraphicsUnit.Pixel);
+        g.Dispose();
 
         return result;
     }

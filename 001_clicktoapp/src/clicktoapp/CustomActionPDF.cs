@@ -190,8 +190,8 @@ namespace clicktoapp
                         Logger.LogToFile(StringTable.q(1515669189)+path);
                         try
                         {
-                            // The loaded image is never disposed here, so the source file can stay
-                            // locked until collection.
+                            // The loaded image is disposed once its copy is saved, which frees the
+                            // source file.
                             Image bmp = Image.FromFile(path);
 
                             string picFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.q(1515669146));
@@ -203,15 +203,18 @@ namespace clicktoapp
                                 double scale = doc.Styles.Document.DefaultPageSetup.PageWidth.Point / bmp.Size.Width;
                                 bmpResult = ImageFunctions.ResizeImage(bmp, Convert.ToInt32(doc.Styles.Document.DefaultPageSetup.PageWidth.Point), Convert.ToInt32(bmp.Size.Height * scale), bmp.RawFormat);
                                 bmpResult.Save(picFile, bmp.RawFormat);
+                                bmpResult.Dispose();
                             }
                             else if (bmp.Size.Height > sec.Document.DefaultPageSetup.PageHeight.Point)
                             {
                                 double scale = sec.Document.DefaultPageSetup.PageHeight.Point / bmp.Size.Height;
                                 bmpResult = ImageFunctions.ResizeImage(bmp, Convert.ToInt32(bmp.Size.Width * scale), Convert.ToInt32(sec.Document.DefaultPageSetup.PageHeight.Point), bmp.RawFormat);
                                 bmpResult.Save(picFile, bmp.RawFormat);
+                                bmpResult.Dispose();
                             }
                             else
                                 bmp.Save(picFile, bmp.RawFormat);
+                            bmp.Dispose();
 
                             Paragraph par = sec.AddParagraph();
                             par.Format.Alignment = ParagraphAlignment.Center;
