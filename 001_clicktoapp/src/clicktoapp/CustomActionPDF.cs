@@ -123,15 +123,15 @@ namespace clicktoapp
                     Bitmap bmpResult;
 
                     // Width is checked first; an image that is both too wide and too tall is
-                    // fitted to the page width only, so its height may still exceed the page.
+                    // fitted to whichever of page width and height needs the smaller scale.
                     // Image size is in pixels but is compared against page points as if one pixel
                     // were one point.
                     if (currentContent.Image.Size.Width > doc.Styles.Document.DefaultPageSetup.PageWidth.Point)
                     {
                         // Aspect is kept: a 1190x800 image on a 595 point wide page gives scale
                         // 0.5 and a 595x400 result.
-                        double scale = doc.Styles.Document.DefaultPageSetup.PageWidth.Point / currentContent.Image.Size.Width;
-                        bmpResult = ImageFunctions.ResizeImage(currentContent.Image, Convert.ToInt32(doc.Styles.Document.DefaultPageSetup.PageWidth.Point), Convert.ToInt32(currentContent.Image.Size.Height * scale), currentContent.Image.RawFormat);
+                        double scale = Math.Min(doc.Styles.Document.DefaultPageSetup.PageWidth.Point / currentContent.Image.Size.Width, sec.Document.DefaultPageSetup.PageHeight.Point / currentContent.Image.Size.Height);
+                        bmpResult = ImageFunctions.ResizeImage(currentContent.Image, Convert.ToInt32(currentContent.Image.Size.Width * scale), Convert.ToInt32(currentContent.Image.Size.Height * scale), currentContent.Image.RawFormat);
                         bmpResult.Save(picFile, currentContent.Image.RawFormat);
                     }
                     else if (currentContent.Image.Size.Height > sec.Document.DefaultPageSetup.PageHeight.Point)
@@ -200,8 +200,8 @@ namespace clicktoapp
 
                             if (bmp.Size.Width > doc.Styles.Document.DefaultPageSetup.PageWidth.Point)
                             {
-                                double scale = doc.Styles.Document.DefaultPageSetup.PageWidth.Point / bmp.Size.Width;
-                                bmpResult = ImageFunctions.ResizeImage(bmp, Convert.ToInt32(doc.Styles.Document.DefaultPageSetup.PageWidth.Point), Convert.ToInt32(bmp.Size.Height * scale), bmp.RawFormat);
+                                double scale = Math.Min(doc.Styles.Document.DefaultPageSetup.PageWidth.Point / bmp.Size.Width, sec.Document.DefaultPageSetup.PageHeight.Point / bmp.Size.Height);
+                                bmpResult = ImageFunctions.ResizeImage(bmp, Convert.ToInt32(bmp.Size.Width * scale), Convert.ToInt32(bmp.Size.Height * scale), bmp.RawFormat);
                                 bmpResult.Save(picFile, bmp.RawFormat);
                                 bmpResult.Dispose();
                             }
