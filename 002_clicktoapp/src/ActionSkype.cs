@@ -200,6 +200,7 @@ namespace clicktoapp
             {
                 msg = "Please start Skype before you use this action.";
                 Logger.LogToFile("skype", ex);
+                return false;
             }
 
             return true;
