@@ -32,9 +32,9 @@ internal sealed class ActionResources
         return (Bitmap)ResourceManager.GetObject(name, resourceCulture);
     }
 
-    internal static Bitmap j() { return GetBitmap("pdf_16x16"); }
-    internal static Bitmap v() { return GetBitmap("pdf_32x32"); }
-    internal static Bitmap g() { return GetBitmap("pdf_48x48"); }
-    internal static Bitmap h() { return GetBitmap("pdf_64x64"); }
-    internal static Bitmap i() { return GetBitmap("pdf_80x80"); }
+    internal static Bitmap pdf_16x16 { get { return GetBitmap("pdf_16x16"); } }
+    internal static Bitmap pdf_32x32 { get { return GetBitmap("pdf_32x32"); } }
+    internal static Bitmap pdf_48x48 { get { return GetBitmap("pdf_48x48"); } }
+    internal static Bitmap pdf_64x64 { get { return GetBitmap("pdf_64x64"); } }
+    internal static Bitmap pdf_80x80 { get { return GetBitmap("pdf_80x80"); } }
 }

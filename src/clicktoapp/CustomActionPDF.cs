@@ -42,27 +42,27 @@ namespace clicktoapp
 
         public override System.Drawing.Image GetImage32()
         {
-            return ActionResources.v();
+            return ActionResources.pdf_32x32;
         }
 
         public override System.Drawing.Image GetImage80()
         {
-            return ActionResources.i();
+            return ActionResources.pdf_80x80;
         }
 
         public override System.Drawing.Image GetImage16()
         {
-            return ActionResources.j();
+            return ActionResources.pdf_16x16;
         }
 
         public override System.Drawing.Image GetImage64()
         {
-            return ActionResources.h();
+            return ActionResources.pdf_64x64;
         }
 
         public override System.Drawing.Image GetImage48()
         {
-            return ActionResources.g();
+            return ActionResources.pdf_48x48;
         }
 
         /// <summary>
