@@ -16,7 +16,7 @@ internal static class StringTable
     /// <summary>
     /// The entry of the given id; the table is not shipped, so the id stands in as text.
     /// </summary>
-    internal static string q(int id)
+    internal static string GetString(int id)
     {
         return id.ToString();
     }

@@ -25,17 +25,17 @@ namespace clicktoapp
         public CustomActionPDF()
         {
             // Name doubles as the prefix for the temporary PDF file name in Start.
-            Name = StringTable.q(1515669302);
-            Vendor = StringTable.q(1515669304);
-            Version = StringTable.q(1515669295);
-            Description = StringTable.q(1515669265);
+            Name = StringTable.GetString(1515669302);
+            Vendor = StringTable.GetString(1515669304);
+            Version = StringTable.GetString(1515669295);
+            Description = StringTable.GetString(1515669265);
             // Works without network access.
             IsOnline = false;                       
         }
 
         public override string Preview(ActionContent currentContent, ArrayList history, out string toolTipDescription)
         {
-            toolTipDescription = StringTable.q(1515669258);
+            toolTipDescription = StringTable.GetString(1515669258);
                                      
             return Name;
         }
@@ -80,7 +80,7 @@ namespace clicktoapp
 
             // The PDF path is reserved before any branch runs, so every branch saves to the same
             // file.
-            string tempPdfFile = FrameworkSupport.GetTempFilename(StringTable.q(1515669302), StringTable.q(1515669466));
+            string tempPdfFile = FrameworkSupport.GetTempFilename(StringTable.GetString(1515669302), StringTable.GetString(1515669466));
             try
             {
                 // Text wins even when an image or files are also present.
@@ -91,12 +91,12 @@ namespace clicktoapp
                     // Title and source header lines are added only when present, so a capture
                     // without them starts straight with its text.
                     if (currentContent.DocumentWindowTitle != string.Empty)
-                        resultText = currentContent.DocumentWindowTitle + StringTable.q(1515669358);
+                        resultText = currentContent.DocumentWindowTitle + StringTable.GetString(1515669358);
                     if(currentContent.SourceURL!=string.Empty)                   
-                        resultText += StringTable.q(1515669331) + currentContent.SourceURL + StringTable.q(1515669358);
+                        resultText += StringTable.GetString(1515669331) + currentContent.SourceURL + StringTable.GetString(1515669358);
                     
                     resultText += currentContent.Text;
-                    resultText += StringTable.q(1515669312);
+                    resultText += StringTable.GetString(1515669312);
 
                     MigraDoc.DocumentObjectModel.Document document = createDocument(resultText);
                     document.UseCmykColor = true;
@@ -118,7 +118,7 @@ namespace clicktoapp
 
                     // A fresh GUID name keeps concurrent runs from writing over each other's
                     // picture file.
-                    string picFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.q(1515669146));
+                    string picFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.GetString(1515669146));
 
                     Bitmap bmpResult;
 
@@ -156,7 +156,7 @@ namespace clicktoapp
 
                     Paragraph par2 = sec.AddParagraph();
                     par2.Format.Alignment = ParagraphAlignment.Center;
-                    par2.AddText(StringTable.q(1515669135));
+                    par2.AddText(StringTable.GetString(1515669135));
 
 
                     doc.UseCmykColor = true;
@@ -187,14 +187,14 @@ namespace clicktoapp
                         // Lower-casing changes the path used both to load the file and in the
                         // captions.
                         path = path.ToLower().Trim();
-                        Logger.LogToFile(StringTable.q(1515669189)+path);
+                        Logger.LogToFile(StringTable.GetString(1515669189)+path);
                         try
                         {
                             // The loaded image is disposed once its copy is saved, which frees the
                             // source file.
                             Image bmp = Image.FromFile(path);
 
-                            string picFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.q(1515669146));
+                            string picFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString() + StringTable.GetString(1515669146));
 
                             Bitmap bmpResult;
 
@@ -230,13 +230,13 @@ namespace clicktoapp
                         }
                         catch (Exception exc)
                         {
-                            Logger.LogToFile(StringTable.q(1515669193) + path, exc);
+                            Logger.LogToFile(StringTable.GetString(1515669193) + path, exc);
 
                             // With several files a bad one is logged and skipped. With just one,
                             // the loop stops and its message is kept.
                             if (currentContent.Files.Count == 1)
                             {
-                                msg = StringTable.q(1515669048) + path;
+                                msg = StringTable.GetString(1515669048) + path;
                                 bRetVal = false;
                                 break;
                             }
@@ -249,7 +249,7 @@ namespace clicktoapp
 
                     Paragraph par2 = sec.AddParagraph();
                     par2.Format.Alignment = ParagraphAlignment.Center;
-                    par2.AddText(StringTable.q(1515669135));
+                    par2.AddText(StringTable.GetString(1515669135));
 
                     doc.UseCmykColor = true;
 
@@ -301,7 +301,7 @@ namespace clicktoapp
                 Paragraph par2 = section.AddParagraph();
                 par2.Format.Font.Size = 6;
                 par2.Format.Alignment = ParagraphAlignment.Center;
-                par2.AddFormattedText(StringTable.q(1515669331) + path);
+                par2.AddFormattedText(StringTable.GetString(1515669331) + path);
             }
         }
 
@@ -312,7 +312,7 @@ namespace clicktoapp
                 Paragraph par2 = section.AddParagraph();
                 par2.Format.Font.Size = 6;
                 par2.Format.Alignment = ParagraphAlignment.Center;
-                par2.AddFormattedText(StringTable.q(1515669331) + currentContent.SourceURL);
+                par2.AddFormattedText(StringTable.GetString(1515669331) + currentContent.SourceURL);
             }
         }
 
@@ -374,7 +374,7 @@ namespace clicktoapp
                 if (text == string.Empty) return string.Empty;
                 if (text.Length < maxLength) return text;
 
-                return text.Substring(0, maxLength - 1) + StringTable.q(1515669452);
+                return text.Substring(0, maxLength - 1) + StringTable.GetString(1515669452);
             }
         }
     }
