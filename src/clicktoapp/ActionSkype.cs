@@ -62,19 +62,19 @@ namespace clicktoapp
             return "Call "+_phone;
         }
         
-        static string ReplaceAll(string p, string p_2)
+        static string ReplaceAll(string text, string chars)
         {
-            string result = p;
-            for (int i = 0; i < p_2.Length; i++)
+            string result = text;
+            for (int i = 0; i < chars.Length; i++)
             {
-                result = result.Replace(p_2[i], ' ');
+                result = result.Replace(chars[i], ' ');
             }
             return result;
         }
 
-         private string GetPhoneNumber(string p)
+         private string GetPhoneNumber(string text)
         {
-            string toReturn = p.Trim();
+            string toReturn = text.Trim();
             
             if (toReturn.Contains("+"))
             {
@@ -120,11 +120,11 @@ namespace clicktoapp
             return toReturn;
         }
 
-        private bool ContainsAny(string s, string p_2)
+        private bool ContainsAny(string s, string chars)
         {
-            for (int i = 0; i < p_2.Length; i++)
+            for (int i = 0; i < chars.Length; i++)
             {
-                if (s.Contains("" + p_2[i]))
+                if (s.Contains("" + chars[i]))
                     return true;
             }
             return false;
