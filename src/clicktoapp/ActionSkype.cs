@@ -194,7 +194,7 @@ namespace clicktoapp
             msg = "";
 
             try{
-                (_oSkype as Skype).PlaceCall(_phone, "", "", "");
+                _oSkype.PlaceCall(_phone, "", "", "");
             }
             catch (Exception ex)
             {
